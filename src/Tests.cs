@@ -15,18 +15,23 @@ internal static class Tests
             // overlong and lowercase-prefix tokens are expected to be dropped.
             List<string> codes = Codes.Parse("NG-ByLc47RZ NG-ByLc47RZ NG-gMto7mLT NG-short NG-123456789 ng-12345678");
             if (codes.Count != 2) throw new Exception("Code validation/dedup failed");
+            if (codes[1] != "NG-gMto7mLT" || Codes.Parse("xNG-12345678").Count != 0) throw new Exception("Code validation/dedup failed");
             results.Add("PASS extraction, strict length, case preservation, deduplication");
 
             var success = new ScreenText { Text = "Congratulations You got a new key" };
-            if (!success.Has(new[] { "Congratulations" })) throw new Exception("Success classifier failed");
+            if (!success.Has(new[] { "Congratulations" })
+                || new ScreenText { Text = "Invalid code" }.Has(new[] { "Congratulations" }))
+                throw new Exception("Success classifier failed");
             results.Add("PASS success recognition");
 
             if (Codes.Compact("NG- ByLc47RZ") != "NG-ByLc47RZ") throw new Exception("OCR normalization failed");
+            if (Codes.Compact("NG - ByLc47RZ NG-gMto7mLT") != "NG-ByLc47RZ NG-gMto7mLT") throw new Exception("OCR normalization failed");
             results.Add("PASS OCR whitespace normalization");
 
-            // The first pair differs only by a zero/o look-alike and must match. A truly different
+            // The first two pairs differ only by a zero/o look-alike, either way round, and must match. A truly different
             // character or a doubled code must not.
             if (!Codes.ScreenMatches("NG-u2Jii05b", "NG-u2Jiio5b")
+                || !Codes.ScreenMatches("NG-u2Jiio5b", "NG-u2Jii05b")
                 || Codes.ScreenMatches("NG-u2Jiia5b", "NG-u2Jiio5b")
                 || Codes.ScreenMatches("NG-ByLc47RZNG-ByLc47RZ", "NG-ByLc47RZ"))
                 throw new Exception("OCR lookalike guard failed");

@@ -1,0 +1,7 @@
+internal static class Program
+{
+    public static void Main()
+    {
+        Tests.Run();
+    }
+}
