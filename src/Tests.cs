@@ -41,9 +41,10 @@ internal static class Tests
             using (var bitmap = new Bitmap(900, 250))
             {
                 using (Graphics graphics = Graphics.FromImage(bitmap))
+                using (var font = new Font("Segoe UI", 28f))
                 {
                     graphics.Clear(Color.White);
-                    graphics.DrawString("Congratulations\nNG-ByLc47RZ", new Font("Segoe UI", 28f), Brushes.Black, 20f, 20f);
+                    graphics.DrawString("Congratulations\nNG-ByLc47RZ", font, Brushes.Black, 20f, 20f);
                 }
                 // Read runs on a pool thread so blocking on its result does not wait on the
                 // caller's synchronization context.
